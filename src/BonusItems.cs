@@ -1,0 +1,17 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "BonusItems", menuName = "Data/BonusItems")]
+public class BonusItems : ScriptableObject
+{
+    public BonusItem[] bonusItems;
+}
+[System.Serializable]
+public class BonusItem
+{
+    public string name;
+    public string description;
+    public float bonusValue;
+    private bool _unlock;
+
+    public bool Unlock { get { return _unlock; } set { _unlock = value; } }
+}

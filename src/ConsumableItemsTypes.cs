@@ -1,0 +1,9 @@
+/// <summary>
+/// Consumable item kinds. Their order fixes the stored integer values.
+/// </summary>
+public enum ConsumableItemsTypes
+{
+    Food,
+    Powder,
+    Cannonballs
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// WinScreen takes the reward from story missions when Missions, otherwise from open world.
+/// </summary>
+public enum GameMode
+{
+    Missions,
+    OpenWorld
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// All behaviour comes from KillOrDestroyMission.
+/// </summary>
+public class KillSeaBeastMission : KillOrDestroyMission
+{
+
+}

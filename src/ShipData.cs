@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "ShipData", menuName = "Data/ShipData")]
+public class ShipData : ScriptableObject
+{
+    public ShipProps[] ships;
+}
