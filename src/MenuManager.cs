@@ -96,7 +96,10 @@ public class MenuManager : MonoBehaviour
 
     private void CloseAll()
     {
-        
+        foreach (var item in new[] { mainScreen, missionsScreen, openWorldScreen, shipyardScreen, upgradeScreen, prepareScreen })
+        {
+            if (item != null) item.gameObject.SetActive(false);
+        }
     }
 
     public void ToGame()

@@ -203,14 +203,7 @@ public class SaveDataContainer : MonoBehaviour
         Debug.Log("LOAD 5");
         for (int i = 0; i < savedData.Length; i++)
         {
-            if (i == 0)
-            {
-                ranks[i].IsCurrent = true;
-            }
-            else
-            {
-                ranks[i].IsCurrent = savedData[i].isCurrent;
-            }
+            ranks[i].IsCurrent = savedData[i].isCurrent;
         }
     }
 

@@ -53,7 +53,7 @@ public class StoryMissionsManager : MonoBehaviour
     void ArrowControl()
     {
 
-        if(DataContainer.instance.playerData.currentGameMode == EGameMode.STORY)
+        if(DataContainer.instance.playerData.currentGameMode == GameMode.Missions)
         {
             if(this.currentGameMission != null)
             {

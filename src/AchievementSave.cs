@@ -1,0 +1,6 @@
+[System.Serializable]
+public class AchievementSave
+{
+    public int amount;
+    public bool unlock;
+}

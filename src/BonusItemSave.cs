@@ -1,0 +1,5 @@
+[System.Serializable]
+public class BonusItemSave
+{
+    public bool unlock;
+}
