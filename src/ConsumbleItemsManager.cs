@@ -60,8 +60,12 @@ public class ConsumbleItemsManager : MonoBehaviour
         Cannonballs = Items.cannonballs.maxValue;
     }
 
+    /// <summary>
+    /// A shot takes one powder and one cannonball; with either stock empty nothing is used.
+    /// </summary>
     public void OnPlayerShoot()
     {
+        if (Powder <= 0 || Cannonballs <= 0) return;
         Powder--;
         Cannonballs--;
     }
