@@ -14,12 +14,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSecondsRealtime(float time) { seconds = time; }
-    }
-
     public class WaitUntil : YieldInstruction
     {
         internal readonly Func<bool> predicate;
@@ -30,7 +24,6 @@ namespace UnityEngine
     {
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal IEnumerator root;
-        internal string method;
         internal bool done;
         internal object wait;
         internal double until;
@@ -57,7 +50,6 @@ namespace UnityEngine
                 if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
                 c.wait = y;
                 if (y is WaitForSeconds ws) c.until = Time.scaled + ws.seconds;
-                else if (y is WaitForSecondsRealtime wr) c.until = Time.unscaled + wr.seconds;
                 return;
             }
             owner.coroutines.Remove(c);
@@ -68,7 +60,6 @@ namespace UnityEngine
             switch (wait)
             {
                 case WaitForSeconds _: return Time.scaled >= until - 1e-5;
-                case WaitForSecondsRealtime _: return Time.unscaled >= until - 1e-5;
                 case WaitUntil u: return u.predicate();
                 case Coroutine other: return other.done;
                 default: return true;

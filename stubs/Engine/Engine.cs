@@ -284,12 +284,11 @@ namespace UnityEngine
 
     public static class Time
     {
-        internal static double scaled, unscaled;
+        internal static double scaled;
         public static float timeScale = 1f;
         public static float deltaTime => Engine.frameStep * timeScale;
         public static float unscaledDeltaTime => Engine.frameStep;
-        public static float time => (float)scaled;
-        internal static void Advance() { scaled += Engine.frameStep * timeScale; unscaled += Engine.frameStep; }
+        internal static void Advance() => scaled += Engine.frameStep * timeScale;
     }
 
     public static class Debug

@@ -9,7 +9,6 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     // Persistent listeners stand for the inspector's wiring: RemoveAllListeners keeps them and a
     // copy made by Instantiate shares them; runtime listeners (AddListener) are not copied.
@@ -23,23 +22,10 @@ namespace UnityEngine.Events
         List<UnityAction> persistent = new List<UnityAction>();
         readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveListener(UnityAction call) => calls.Remove(call);
         public void RemoveAllListeners() => calls.Clear();
         public void AddPersistentListener(UnityAction call) => persistent.Add(call);
         public void Invoke() { foreach (var call in persistent.Concat(calls).ToArray()) call(); }
         internal override UnityEventBase CopyForInstantiate() => new UnityEvent { persistent = new List<UnityAction>(persistent) };
-    }
-
-    public class UnityEvent<T0> : UnityEventBase
-    {
-        List<UnityAction<T0>> persistent = new List<UnityAction<T0>>();
-        readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> call) => calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
-        public void RemoveAllListeners() => calls.Clear();
-        public void AddPersistentListener(UnityAction<T0> call) => persistent.Add(call);
-        public void Invoke(T0 arg0) { foreach (var call in persistent.Concat(calls).ToArray()) call(arg0); }
-        internal override UnityEventBase CopyForInstantiate() => new UnityEvent<T0> { persistent = new List<UnityAction<T0>>(persistent) };
     }
 }
 
@@ -47,11 +33,8 @@ namespace UnityEngine.EventSystems
 {
     public class PointerEventData
     {
-        public Vector2 position;
         public Vector2 delta;
     }
-    public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }
@@ -67,8 +50,6 @@ namespace UnityEngine
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
-        public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 }
 
@@ -102,6 +83,5 @@ namespace UnityEngine.UI
     {
         public string text = "";
         public Color color = Color.white;
-        public int fontSize = 14;
     }
 }
