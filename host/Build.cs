@@ -20,6 +20,15 @@ public static class Build
         return component;
     }
 
+    /// <summary>The scene's DataContainer with its SaveDataContainer, holding the player's data.</summary>
+    public static void Container(PlayerData data)
+    {
+        var dataObj = Obj("DataContainer");
+        var container = Add<DataContainer>(dataObj);
+        container.playerData = data;
+        container.SaveData = Add<SaveDataContainer>(dataObj);
+    }
+
     public static GameObject Obj(string name, Transform parent = null, bool active = true)
     {
         var go = new GameObject(name);

@@ -20,10 +20,7 @@ public static class GameScene
     public static void Build(PlayerData data)
     {
         Panels.Clear();
-        var dataObj = Obj("DataContainer");
-        var container = Add<DataContainer>(dataObj);
-        container.playerData = data;
-        container.SaveData = Add<SaveDataContainer>(dataObj);
+        Container(data);
 
         var game = Add<GameManager>("GameManager", null);
         game.mapMarks = new[] { Spr("mark_pirates"), Spr("mark_police"), Spr("mark_traders"), Spr("mark_beast"), Spr("mark_player"), Spr("mark_quest") };

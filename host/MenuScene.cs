@@ -12,10 +12,7 @@ public static class MenuScene
     public static void Build(PlayerData data)
     {
         Panels.Clear();
-        var dataObj = Obj("DataContainer");
-        var container = Add<DataContainer>(dataObj);
-        container.playerData = data;
-        container.SaveData = Add<SaveDataContainer>(dataObj);
+        Container(data);
         Add<GM_Notifications>("Notifications", null);
 
         var prefabs = Obj("Prefabs", null, false).transform;

@@ -1,32 +1,12 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
-/// The player's armor on the HUD: fills `fill` by Value / max.
+/// The player's armor on the HUD: a bar like the one over a unit, in the colour its fill already has.
 /// </summary>
-public class IngameTankInfo : MonoBehaviour
+public class IngameTankInfo : ArmorIndicator
 {
-    public Image fill;
-
-    private float _max;
-    private float _value;
-
-    public float Value
-    {
-        get { return _value; }
-        set
-        {
-            _value = value;
-            if (fill != null)
-            {
-                fill.fillAmount = _max > 0 ? _value / _max : 0;
-            }
-        }
-    }
-
     public void Init(float max)
     {
-        _max = max;
-        Value = max;
+        Init(max, fill != null ? fill.color : Color.white);
     }
 }
