@@ -61,7 +61,6 @@ namespace UnityEngine
             {
                 case WaitForSeconds _: return Time.scaled >= until - 1e-5;
                 case WaitUntil u: return u.predicate();
-                case Coroutine other: return other.done;
                 default: return true;
             }
         }

@@ -62,19 +62,6 @@ namespace UnityEngine
                 if (!mb.destroyed && mb.awoken) Send(mb, "OnApplicationQuit");
         }
 
-        // Turns a GameObject tree into an asset (a prefab): out of the scene, kept across scene
-        // loads, no messages; Instantiate of it gives a scene copy.
-        public static GameObject MakeAsset(GameObject go)
-        {
-            foreach (var g in Tree(go, false))
-            {
-                g.isAsset = true;
-                objects.Remove(g);
-                foreach (var mb in g.components.OfType<MonoBehaviour>()) { behaviours.Remove(mb); mb.coroutines.Clear(); }
-            }
-            return go;
-        }
-
         static void LoadScene(string name)
         {
             foreach (var g in objects.ToArray())
@@ -205,7 +192,7 @@ namespace UnityEngine
         }
 
         // ---- instantiate ----
-        internal static Object Clone(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+        internal static Object Clone(Object original, Vector3? pos, Quaternion? rot)
         {
             if (original is null) throw new ArgumentException("The Object you want to instantiate is null.");
             var src = original as GameObject ?? (original as Component)?.go;
@@ -222,12 +209,8 @@ namespace UnityEngine
                 if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
             root.name = src.name + "(Clone)";
             var t = root.transform;
-            bool world = parent is null || worldStays;
-            t.localPosition = world ? src.transform.position : src.transform.localPosition;
-            t.localRotation = world ? src.transform.rotation : src.transform.localRotation;
-            if (!(parent is null)) t.SetParent(parent, worldStays);
-            if (pos.HasValue) t.position = pos.Value;
-            if (rot.HasValue) t.rotation = rot.Value;
+            t.localPosition = pos ?? src.transform.position;
+            t.localRotation = rot ?? src.transform.rotation;
             if (!root.isAsset) Wake(Behaviours(root));
             return original is GameObject ? root : map[original];
         }

@@ -23,9 +23,9 @@ namespace UnityEngine
         public override string ToString() => name + " (" + GetType().Name + ")";
         internal Object CloneShallow() => (Object)MemberwiseClone();
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, false, null, null);
+        public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-            => (T)Engine.Clone(original, null, true, position, rotation);
+            => (T)Engine.Clone(original, position, rotation);
 
         public static void Destroy(Object obj) => Engine.DestroyLater(obj);
         public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);

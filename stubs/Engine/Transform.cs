@@ -69,8 +69,7 @@ namespace UnityEngine
                 var ps = p is null ? Vector3.one : p.worldScale;
                 ls = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
             }
-            if (p is not null && p.go.isAsset && !go.isAsset) Engine.MakeAsset(go);
-            else if (!go.isAsset && wasActive != go.activeInHierarchy) Engine.Wake(Engine.Behaviours(go));
+            if (!go.isAsset && wasActive != go.activeInHierarchy) Engine.Wake(Engine.Behaviours(go));
         }
 
         public int childCount => children.Count;
