@@ -287,8 +287,7 @@ public static class GameScene
         Add<Boat>("Hull", go.transform);
         Add<ShipTilt>("Tilt", go.transform);
         Add<ShipTrail>("Trail", go.transform);
-        var bar = Add<ArmorIndicator>("ArmorBar", go.transform);
-        bar.fill = Img("Fill", bar.transform);
+        ArmorBar(go.transform);
         ship.mapMark = Add<SpriteRenderer>("MapMark", go.transform);
         Add<MapMark>(ship.mapMark.gameObject);
         ship.attackHighlight = new[] { Obj("LeftHighlight", go.transform, false), Obj("RightHighlight", go.transform, false) };
@@ -304,12 +303,18 @@ public static class GameScene
         return ship;
     }
 
+    /// <summary>The armor bar over a unit.</summary>
+    static void ArmorBar(Transform unit)
+    {
+        var bar = Add<ArmorIndicator>("ArmorBar", unit);
+        bar.fill = Img("Fill", bar.transform);
+    }
+
     static GameObject Beast(Transform parent)
     {
         var beast = Add<Animal>("Kraken", parent);
         Add<SphereCollider>(beast.gameObject);
-        var bar = Add<ArmorIndicator>("ArmorBar", beast.transform);
-        bar.fill = Img("Fill", bar.transform);
+        ArmorBar(beast.transform);
         return beast.gameObject;
     }
 
@@ -326,8 +331,7 @@ public static class GameScene
     static GamePort Port(string name, Vector3 position)
     {
         var port = Point<GamePort>(name, null, position);
-        var bar = Add<ArmorIndicator>("ArmorBar", port.transform);
-        bar.fill = Img("Fill", bar.transform);
+        ArmorBar(port.transform);
         Point<GameGroundBuilding>("Fort", port.transform, position + new Vector3(-6, 0, 0));
         Point<GameGroundBuilding>("Warehouse", port.transform, position + new Vector3(6, 0, 0));
         port.spawnPoints = new[] { Point<SpawnPoint>("Guard1", port.transform, position + new Vector3(-30, 0, -30)), Point<SpawnPoint>("Guard2", port.transform, position + new Vector3(30, 0, -30)) };

@@ -15,17 +15,16 @@ public class CombatTests
     /// A new player at sea in a story mission (the menu comes first, as in the game); returns the
     /// AI ships from west to east.
     /// </summary>
-    static GameShip[] AtSea(int mission)
+    static GameShip[] AiShipsAtSea(int mission)
     {
-        Play.NewPlayer();
-        Play.Load("Game", mission);
+        Play.AtSea(mission);
         return Object.FindObjectsOfType<GameShip>().Where(s => s.isAi).OrderBy(s => s.transform.position.x).ToArray();
     }
 
     /// <summary>Mission 4's two navy ships, AI off, 14 units off the port and starboard sides.</summary>
     static GameShip[] StillTargets()
     {
-        var ships = AtSea(3);
+        var ships = AiShipsAtSea(3);
         foreach (var ship in ships) ship.GetComponent<StatePatternEnemy>().enabled = false;
         ships[0].transform.position = new Vector3(-14, 114, 0);
         ships[1].transform.position = new Vector3(14, 114, 0);
@@ -35,7 +34,7 @@ public class CombatTests
     [Fact]
     public void PlayerSailsForwardAndTurns()
     {
-        AtSea(2);
+        Play.AtSea(2);
         var ship = Player.transform;
         Play.Lines("click SailUp", "wait 1");
         Assert.True(ship.position.z > 1);
@@ -92,7 +91,7 @@ public class CombatTests
     [Fact]
     public void WaitingBotHoldsThenChasesAndFiresBack()
     {
-        var ships = AtSea(3);  // two waiting navy ships at (-60, 140) and (60, 140)
+        var ships = AiShipsAtSea(3);  // two waiting navy ships at (-60, 140) and (60, 140)
         var near = ships[0].GetComponent<StatePatternEnemy>();
         var start = near.transform.position;
         Play.Lines("wait 1");
@@ -110,7 +109,7 @@ public class CombatTests
     [Fact]
     public void TraderTurnsOnWhoHitsIt()
     {
-        AtSea(1);  // the tutorial's schooner, a trader, lies 14 units to starboard
+        Play.AtSea(1);  // the tutorial's schooner, a trader, lies 14 units to starboard
         var trader = Object.FindObjectOfType<StatePatternEnemy>();
         Play.Lines("wait 1");
         Assert.Same(trader.patrolState, trader.currentState);
@@ -125,7 +124,7 @@ public class CombatTests
     [Fact]
     public void TutorialSteps()
     {
-        AtSea(0);
+        Play.AtSea(0);
         var data = DataContainer.instance.playerData;
         var point = Object.FindObjectOfType<TutorMission>().point;
         Play.Lines("click SailUp", "click SailUp", "wait 1.5", "drag", "wait 1.5");

@@ -10,17 +10,10 @@ public class FlowTests
 {
     static GuiManager Gui { get { return GuiManager.instance; } }
 
-    /// <summary>A new player at sea (the menu comes first, as in the game).</summary>
-    static PlayerData AtSea(int mission, GameMode mode = GameMode.Missions)
-    {
-        Play.NewPlayer();
-        return Play.Load("Game", mission, mode);
-    }
-
     [Fact]
     public void WonMissionPaysUnlocksAndDoublesTheReward()
     {
-        var data = AtSea(2);
+        var data = Play.AtSea(2);
         Play.Lines("enter BayA", "enter BayB");
         Assert.True(Gui.winPanel.gameObject.activeSelf);
         Assert.Equal(2000, data.gold);
@@ -49,7 +42,7 @@ public class FlowTests
     [Fact]
     public void NextLoadsTheNextMission()
     {
-        var data = AtSea(2);
+        var data = Play.AtSea(2);
         Play.Lines("enter BayA", "enter BayB", "click Next");
         Assert.Equal(3, data.currentMission);
         Assert.Equal("Mission4", StoryMissionsManager.Instance.currentGameMission.name);
@@ -63,7 +56,7 @@ public class FlowTests
     [Fact]
     public void SunkPlayerLosesAndRestarts()
     {
-        var data = AtSea(2);
+        var data = Play.AtSea(2);
         var ship = GameManager.Instance.playerShip;
         ship.TakeDamage(null, ship.UnitStats.CurrentArmor);
         Assert.True(Gui.losePanel.gameObject.activeSelf);
@@ -80,7 +73,7 @@ public class FlowTests
     [Fact]
     public void PauseStopsTheGameUntilResume()
     {
-        AtSea(2);
+        Play.AtSea(2);
         var ship = GameManager.Instance.playerShip.transform;
         Play.Lines("click SailUp", "wait 1", "click Pause");
         float z = ship.position.z;
@@ -97,7 +90,7 @@ public class FlowTests
     [Fact]
     public void QuestGiverStartsAMissionThatEndsWithReturn()
     {
-        var data = AtSea(0, GameMode.OpenWorld);
+        var data = Play.AtSea(0, GameMode.OpenWorld);
         var quests = OpenWorldMissionManager.Instance;
         Assert.All(quests.questGivers, q => Assert.True(q.gameObject.activeSelf));
         Play.Lines("enter Quest1");
@@ -118,7 +111,7 @@ public class FlowTests
     [Fact]
     public void PortShopSellsPowderForGoldUpToTheHold()
     {
-        var data = AtSea(0, GameMode.OpenWorld);
+        var data = Play.AtSea(0, GameMode.OpenWorld);
         var items = ConsumbleItemsManager.Instance;
         data.gold = 4;
         items.Powder = items.Powder - 1;

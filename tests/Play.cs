@@ -24,6 +24,13 @@ public static class Play
         return Load("Menu");
     }
 
+    /// <summary>A new player at sea (the menu comes first, as in the game).</summary>
+    public static PlayerData AtSea(int mission, GameMode mode = GameMode.Missions)
+    {
+        NewPlayer();
+        return Load("Game", mission, mode);
+    }
+
     /// <summary>Loads a scene with the player's current save, as the game does on a scene change.</summary>
     public static PlayerData Load(string scene, int mission = 0, GameMode mode = GameMode.Missions)
     {
