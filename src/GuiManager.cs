@@ -71,6 +71,7 @@ public class GuiManager : MonoBehaviour
 
     void ToMenu()
     {
+        DataContainer.instance.SaveData.Save();
         SceneManager.LoadScene("Menu");
     }
 
@@ -79,6 +80,7 @@ public class GuiManager : MonoBehaviour
     /// </summary>
     void Restart()
     {
+        DataContainer.instance.SaveData.Save();
         SceneManager.LoadScene("Game");
     }
 
@@ -91,6 +93,7 @@ public class GuiManager : MonoBehaviour
         if (DataContainer.instance.playerData.currentGameMode == GameMode.Missions)
         {
             DataContainer.instance.playerData.currentMission++;
+            DataContainer.instance.SaveData.Save();
             SceneManager.LoadScene("Game");
         }
         else

@@ -105,6 +105,7 @@ public class MenuManager : MonoBehaviour
     public void ToGame()
     {
         loading.SetActive(true);
+        DataContainer.instance.SaveData.Save();
         SceneManager.LoadScene("Game");
     }
 

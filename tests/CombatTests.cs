@@ -50,13 +50,14 @@ public class CombatTests
         var enemy = StillTargets()[1];
         var data = DataContainer.instance.playerData;
         enemy.UnitStats.CurrentArmor = 1.5f * Player.UnitStats.Damage;
+        int police = data.PoliceCount;
         Play.Lines("drag", "click Fire");  // the view turns to starboard
         Assert.Equal(0.5f * Player.UnitStats.Damage, enemy.UnitStats.CurrentArmor);
         Play.Lines("wait 3.1", "click Fire");
         Assert.True(enemy.IsDestroy);
         Assert.DoesNotContain(enemy, GameManager.Instance.allGameShips);
         Assert.True(data.Exp > 0);
-        Assert.Equal(1, data.PoliceCount);
+        Assert.Equal(police + 1, data.PoliceCount);
         var items = ConsumbleItemsManager.Instance;  // full stocks, two shots, then the loot
         Assert.Equal((140, 128, 138), (items.Food, items.Powder, items.Cannonballs));
     }

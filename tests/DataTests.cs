@@ -48,6 +48,26 @@ public class DataTests
     }
 
     [Fact]
+    public void LeavingASceneSavesTheProgress()
+    {
+        var data = Play.NewPlayer();
+        var hire = data.achievemntsData.achievement[3]; // HireAssistent
+        hire.ActionAmount = 0;
+        data.gold = 1000;
+        Play.Lines("click Missions", "click Level1", "click Navigator", "click Hire1", "click OK", "click CrewClose", "click Battle");
+        Assert.Equal(1, hire.ActionAmount); // as the game scene loaded it
+        Assert.NotNull(StoryMissionsManager.Instance.currentGameMission);
+
+        Play.Load("Game", 0, GameMode.OpenWorld);
+        var ship = GameManager.Instance.allGameShips.First(s => s.isAi);
+        ship.TakeDamage(GameManager.Instance.playerShip, ship.UnitStats.CurrentArmor);
+        float exp = data.Exp;
+        Assert.True(exp > 0);
+        Play.Lines("click Pause", "click Menu");
+        Assert.Equal(exp, data.Exp);
+    }
+
+    [Fact]
     public void UnreadableSaveGivesTheDefaults()
     {
         var data = Play.NewPlayer();
