@@ -83,14 +83,6 @@ public static class MenuScene
         tutor.closeButton = Btn("OK", tutor.transform, () => tutor.gameObject.SetActive(false));
         menu.tutorPopup = tutor;
 
-        var items = Panel(Add<BuyItemsPopup>("BuyItemsPopup", canvas, false));
-        items.arrowLeft = Btn("Less", items.transform, null, "<");
-        items.arrowRight = Btn("More", items.transform, null, ">");
-        items.counterLabel = Label("Count", items.transform, "1");
-        items.priceLabel = Label("Price", items.transform);
-        items.buyButotn = Btn("BuyItems", items.transform, null, "BUY");
-        items.cancelButton = Btn("CancelItems", items.transform, null, "CANCEL");
-
         menu.loading = Panel(Obj("Loading", canvas, false).transform).gameObject;
         Label("Text", menu.loading.transform, "LOADING...");
     }

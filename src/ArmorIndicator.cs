@@ -17,20 +17,14 @@ public class ArmorIndicator : MonoBehaviour
         set
         {
             _value = value;
-            if (fill != null)
-            {
-                fill.fillAmount = _max > 0 ? _value / _max : 0;
-            }
+            fill.fillAmount = _max > 0 ? _value / _max : 0;
         }
     }
 
     public void Init(float max, Color color)
     {
         _max = max;
-        if (fill != null)
-        {
-            fill.color = color;
-        }
+        fill.color = color;
         Value = max;
     }
 }

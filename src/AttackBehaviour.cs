@@ -21,7 +21,6 @@ public class AttackBehaviour
         bool right = Vector3.Dot(targetDir, _ship.right) >= 0;
         foreach (Cannon cannon in _cannons)
         {
-            if (cannon == null) continue;
             if ((Vector3.Dot(cannon.transform.forward, _ship.right) >= 0) == right)
             {
                 cannon.Fire();

@@ -109,8 +109,8 @@ public class ConsumbleItemsManager : MonoBehaviour
 
     private void UpdateTexts()
     {
-        if (foodText != null) foodText.text = Items.food.Amount.ToString();
-        if (powderText != null) powderText.text = Items.powder.Amount.ToString();
-        if (cannonballsText != null) cannonballsText.text = Items.cannonballs.Amount.ToString();
+        foodText.text = Items.food.Amount.ToString();
+        powderText.text = Items.powder.Amount.ToString();
+        cannonballsText.text = Items.cannonballs.Amount.ToString();
     }
 }

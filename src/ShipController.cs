@@ -66,8 +66,6 @@ public class ShipController : MonoBehaviour
 
     void Update()
     {
-        if (_ship == null) return;
-
         if (controlledByInput)
         {
             if (_wheel == null) _wheel = FindObjectOfType<RCC_UISteeringWheelController>();

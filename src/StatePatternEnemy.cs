@@ -77,7 +77,7 @@ public class StatePatternEnemy : MonoBehaviour
 
     void Update()
     {
-        if (thisShip == null || thisShip.IsDestroy) return;
+        if (thisShip.IsDestroy) return;
         currentState.UpdateState();
     }
 }

@@ -4,7 +4,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Issue 4: sailing, broadside fire, the enemy AI, sinking and the tutorial. The player starts at
+/// Sailing, broadside fire, the enemy AI, sinking and the tutorial. The player starts at
 /// (0, 114, 0) heading +z, so starboard is +x; a broadside of two guns deals the ship's Damage.
 /// </summary>
 public class CombatTests

@@ -6,7 +6,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Issue 3: the player's progress in the menu (gold spent, saves, profile, crew, upgrades,
+/// The player's progress in the menu (gold spent, saves, profile, crew, upgrades,
 /// shipyard, ranks and achievements) and the rating window.
 /// </summary>
 public class DataTests

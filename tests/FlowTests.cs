@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 5: a mission's end (win, reward, next, lose), pause, the open sea's quests and the port shop.
+/// A mission's end (win, reward, next, lose), pause, the open sea's quests and the port shop.
 /// Story mission 3 (index 2) is won by entering its two bays.
 /// </summary>
 public class FlowTests

@@ -8,7 +8,6 @@ namespace UnityEngine
 
     public class Sprite : Object { }
     public class AudioClip : Object { }
-    public class TextAsset : Object { }
 
     public class Renderer : Component
     {

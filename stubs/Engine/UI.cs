@@ -71,11 +71,9 @@ namespace UnityEngine.UI
 
     public class Image : MonoBehaviour
     {
-        public Sprite sprite;
         public Color color = Color.white;
-        Sprite _overrideSprite;
         float _fillAmount = 1f;
-        public Sprite overrideSprite { get => _overrideSprite != null ? _overrideSprite : sprite; set => _overrideSprite = value; }
+        public Sprite overrideSprite { get; set; }
         public float fillAmount { get => _fillAmount; set => _fillAmount = Mathf.Clamp01(value); }
     }
 
