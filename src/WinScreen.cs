@@ -57,7 +57,6 @@ public class WinScreen : MonoBehaviour
     {
         GMHZ_Show.IncentivizedComplited -= GiveReward;
         DataContainer.instance.playerData.gold += (int)reward;
-        DataContainer.instance.SaveData.Save();
         if ((int)reward != 0) {
             StartCoroutine(cr_MoneyTick());
         }
