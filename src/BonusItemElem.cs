@@ -28,6 +28,7 @@ public class BonusItemElem : MonoBehaviour
         // case gives an empty label.
         bonusText.text = GetText(DataContainer.instance.playerData.bonusItemsData.bonusItems[_id]) + DataContainer.instance.playerData.bonusItemsData.bonusItems[_id].bonusValue.ToString();
 
+        plusImage.GetComponent<Button>().onClick.RemoveAllListeners();
         plusImage.GetComponent<Button>().onClick.AddListener(() =>
         {
             // The slot must sit under a ProfileScreen, or GetComponentInParent returns null here.

@@ -258,15 +258,15 @@ public class GameShip : GameUnit
 
 
 
-            ConsumbleItemsManager.Instance.OnPlayerShoot();
-
-
-            // The stock is read after OnPlayerShoot has run. Zero or less powder or cannonballs
-            // cancels the shot. AI ships never touch these stocks.
+            // The stock is read before OnPlayerShoot spends one of each, so the last unit still fires.
+            // Zero or less powder or cannonballs cancels the shot. AI ships never touch these stocks.
             if (ConsumbleItemsManager.Instance.Powder <= 0 || ConsumbleItemsManager.Instance.Cannonballs <= 0)
             {
                 return;
             }
+
+
+            ConsumbleItemsManager.Instance.OnPlayerShoot();
         }
 
             attackBehaviour.Fire(targetDir);

@@ -13,6 +13,7 @@ public class SaveDataContainer : MonoBehaviour
 		PlayerPrefs.DeleteAll();
 		PlayerPrefs.SetFloat("Gold", DataContainer.instance.playerData.gold);
 		File.Delete(Application.persistentDataPath + SavePath);
+		LoadDefault();
 	}
 
 	public void Init()
@@ -24,12 +25,12 @@ public class SaveDataContainer : MonoBehaviour
 	public void Save()
 	{
 		Debug.Log("!!!!!!!!!!!!!!!!!");
+		if (DataContainer.instance == null)
+			return;
 		using (FileStream fileStream = File.Create(Application.persistentDataPath + SavePath))
 		{
 			BinaryFormatter bf = new BinaryFormatter();
 			Debug.Log("<b>File saved at: </b>" + Application.persistentDataPath + SavePath);
-			if (DataContainer.instance == null)
-				return;
 			SaveData dataToSave = new SaveData()
 			{
 				Gold = DataContainer.instance.playerData.gold,

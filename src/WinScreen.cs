@@ -66,7 +66,7 @@ public class WinScreen : MonoBehaviour
         int val_at_tick = (int)reward;
         while (t < money_anim_time) {
             float percent = t / money_anim_time;
-            val_at_tick = (int)(reward * percent);
+            val_at_tick = (int)(reward * (1 + percent));
             GuiManager.instance.reward.text = val_at_tick.ToString();
             t += 0.01f;
             yield return null;

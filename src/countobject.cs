@@ -28,7 +28,7 @@ public class countobject : MonoBehaviour
             for (int i = 0; i < count; i++)
             {
                 // Only name matches at indices 1, 5, 9 and so on are removed.
-                if (prefab[i].gameObject.name == Name2destroy && (i % 4 == 1))
+                if (prefab[i] != null && prefab[i].gameObject.name == Name2destroy && (i % 4 == 1))
                 {
                     DestroyImmediate(prefab[i].gameObject);
                 }

@@ -29,6 +29,8 @@ public class DataTests
         data.Exp = 300;
         data.Exp = 300; // two rank checks: rank 2
         Engine.Quit();
+        Object.DestroyImmediate(DataContainer.instance);
+        Engine.Quit(); // with the data container gone the save is kept, not emptied
 
         Play.NewPlayer(); // another player's start resets the shared data asset
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
