@@ -91,7 +91,7 @@ public class GameMission : MonoBehaviour
     {
         if (target is ITarget)
         {
-            _targets.Add((ITarget)target as ITarget);
+            _targets.Add((ITarget)target);
         }
         else
         {

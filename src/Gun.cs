@@ -11,7 +11,7 @@ public class Gun : MonoBehaviour
     /// </summary>
     public bool Reloading {
         get {
-            return _owner.loadingTime < _owner.reloadTime ? true : false;
+            return _owner.loadingTime < _owner.reloadTime;
         }
     }
 

@@ -23,7 +23,7 @@ public class KillOrDestroyMission : GameMission
     {
         foreach (var item in targets)
         {
-            _targets.Add(item as ITarget);
+            _targets.Add(item);
 
             // Ports show their armor indicator. Other units keep the indicator in whatever state
             // it already has.

@@ -64,7 +64,7 @@ public class OpenWorldMission : MonoBehaviour
     {
         if (target is ITarget)
         {
-            _targets.Add((ITarget)target as ITarget);
+            _targets.Add((ITarget)target);
         }
         else
         {

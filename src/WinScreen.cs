@@ -56,14 +56,14 @@ public class WinScreen : MonoBehaviour
     void GiveReward()
     {
         GMHZ_Show.IncentivizedComplited -= GiveReward;
-        DataContainer.instance.playerData.gold += (int)reward;
-        if ((int)reward != 0) {
+        DataContainer.instance.playerData.gold += reward;
+        if (reward != 0) {
             StartCoroutine(cr_MoneyTick());
         }
     }
     System.Collections.IEnumerator cr_MoneyTick() {
         float t = 0;
-        int val_at_tick = (int)reward;
+        int val_at_tick = reward;
         while (t < money_anim_time) {
             float percent = t / money_anim_time;
             val_at_tick = (int)(reward * (1 + percent));
@@ -71,6 +71,6 @@ public class WinScreen : MonoBehaviour
             t += 0.01f;
             yield return null;
         }
-        GuiManager.instance.reward.text = (((int)reward * 2)).ToString();
+        GuiManager.instance.reward.text = (reward * 2).ToString();
     }
 }
