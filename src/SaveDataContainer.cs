@@ -38,7 +38,7 @@ public class SaveDataContainer : MonoBehaviour
 				ShipCrew = SaveShipCrew(DataContainer.instance.playerData.shipCrewData),
 				Missions = SaveMission(DataContainer.instance.playerData.missionData.missions),
 				Ships = SaveShip(DataContainer.instance.playerData.shipData.ships),
-                Achievement  =AchievementSave(DataContainer.instance.playerData.achievemntsData.achievement),
+                Achievement  =SaveAchievement(DataContainer.instance.playerData.achievemntsData.achievement),
                 BonusItem = SaveBonusItem(DataContainer.instance.playerData.bonusItemsData.bonusItems),
                 Rank = SaveRank(DataContainer.instance.playerData.ranksData.ranks)
             };
@@ -89,7 +89,7 @@ public class SaveDataContainer : MonoBehaviour
 		return missionSaveArray;
 	}
 
-    private AchievementSave[] AchievementSave(Achievement[] dataToSave)
+    private AchievementSave[] SaveAchievement(Achievement[] dataToSave)
     {
         AchievementSave[] achvSaveArray = new AchievementSave[dataToSave.Length];
         for (int i = 0; i < achvSaveArray.Length; i++)
@@ -145,8 +145,8 @@ public class SaveDataContainer : MonoBehaviour
 				DataContainer.instance.playerData.gold = savedData.Gold;
 				DataContainer.instance.playerData.Exp = savedData.Exp;
                 Debug.Log("LOAD 4");
-                LoadTank(savedData.Ships);
-				LoadTankCrew(savedData.ShipCrew);
+                LoadShip(savedData.Ships);
+				LoadShipCrew(savedData.ShipCrew);
 				LoadMission(savedData.Missions);
                 LoadAchievement(savedData.Achievement);
                 LoadBonusItems(savedData.BonusItem);
@@ -159,7 +159,7 @@ public class SaveDataContainer : MonoBehaviour
 		}
 	}
 
-	private void LoadTankCrew(ShipCrewSave savedData)
+	private void LoadShipCrew(ShipCrewSave savedData)
 	{
 		CrewData shipCrew = DataContainer.instance.playerData.shipCrewData;
 		for (int i = 0; i < savedData.shipCrewMembers.Length; i++)
@@ -171,7 +171,7 @@ public class SaveDataContainer : MonoBehaviour
 			}
 		}
 	}
-	private void LoadTank(ShipSave[] savedData)
+	private void LoadShip(ShipSave[] savedData)
 	{
 		ShipProps[] playerShip = DataContainer.instance.playerData.shipData.ships;
 		for (int i = 0; i < savedData.Length; i++)

@@ -9,7 +9,7 @@ public class SelectShipMenu : MonoBehaviour
     public ShopBlock shopBlock;
     public Transform grid;
 
-    private int selected_train;
+    private int selectedShip;
 
 
     void Start()
@@ -51,7 +51,7 @@ public class SelectShipMenu : MonoBehaviour
         }
     }
 
-    private ShipProps GetTankByName(string name)
+    private ShipProps GetShipByName(string name)
     {
         return DataContainer.instance.playerData.shipData.ships.First(x => x.shipName.Trim() == name.Trim());
     }

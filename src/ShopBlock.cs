@@ -43,13 +43,13 @@ public class ShopBlock : MonoBehaviour
 
         upgradeButton.onClick.AddListener(() =>
         {
-            SelectTrain();
+            SelectShip();
             MenuManager.instance.OpenScreen(MenuManager.instance.upgradeScreen);
         });
 
         selectButton.onClick.AddListener(() =>
         {
-            SelectTrain();
+            SelectShip();
         });
 
         UpdateHUDs();
@@ -77,25 +77,25 @@ public class ShopBlock : MonoBehaviour
     void UpdateHUDs()
     {
         // First throws InvalidOperationException when no ship has this exact name. Unlike
-        // GetTankByName, this does not trim.
-        ShipProps goal = DataContainer.instance.playerData.shipData.ships.First(x => x.shipName == _nameKey);
+        // GetShipByName, this does not trim.
+        ShipProps ship = DataContainer.instance.playerData.shipData.ships.First(x => x.shipName == _nameKey);
 
         float fixedMaxHealthValue = 650;
         float fixedMaxCannonDamageValue = 115;
         float fixedMaxDamageValue = 450;
         float fixedMaxSpeedValue = 18;
 
-        selectButton.enabled = goal.Unlock;
-        upgradeButton.gameObject.SetActive(goal.Unlock);
-        buyButton.gameObject.SetActive(!goal.Unlock);
-        priceText.text = goal.price.ToString();
-        tankName.text = goal.shipName.ToString();
-        shipImage.overrideSprite = goal.shipSprite;
-        priceText.transform.parent.gameObject.SetActive(!goal.Unlock);
+        selectButton.enabled = ship.Unlock;
+        upgradeButton.gameObject.SetActive(ship.Unlock);
+        buyButton.gameObject.SetActive(!ship.Unlock);
+        priceText.text = ship.price.ToString();
+        tankName.text = ship.shipName;
+        shipImage.overrideSprite = ship.shipSprite;
+        priceText.transform.parent.gameObject.SetActive(!ship.Unlock);
 
         // Unlocked ships move to the top of the list. Each refresh moves the block to the top
         // again.
-        if(goal.Unlock)
+        if(ship.Unlock)
         {
             this.gameObject.transform.SetSiblingIndex(0);
         }
@@ -107,35 +107,35 @@ public class ShopBlock : MonoBehaviour
     /// </summary>
     public void Buy()
     {
-        ShipProps goal = GetTankByName(_nameKey);
+        ShipProps ship = GetShipByName(_nameKey);
 
-        if (MenuManager.instance.playerData.gold < goal.price)
+        if (MenuManager.instance.playerData.gold < ship.price)
         {
             return;
         }
 
-        MenuManager.instance.playerData.gold -= goal.price;
+        MenuManager.instance.playerData.gold -= ship.price;
         MenuManager.instance.UpdateGoldLabels();
 
-        goal.Unlock = true;
-        SelectTrain();
+        ship.Unlock = true;
+        SelectShip();
         UpdateHUDs();
     }
 
-    public void SelectTrain()
+    public void SelectShip()
     {
         // Clears the frame on every sibling ShopBlock. Children without one are skipped.
         for (int i = 0; i < transform.parent.childCount; i++)
         {
-            ShopBlock goal = transform.parent.GetChild(i).GetComponent<ShopBlock>();
-            if(goal != null)
+            ShopBlock block = transform.parent.GetChild(i).GetComponent<ShopBlock>();
+            if(block != null)
             {
-                goal.selectFrame.gameObject.SetActive(false);
+                block.selectFrame.gameObject.SetActive(false);
             }
         }
         selectFrame.gameObject.SetActive(true);
 
-        MenuManager.instance.playerData.currentPlayerShip = GetTankByName(_nameKey);
+        MenuManager.instance.playerData.currentPlayerShip = GetShipByName(_nameKey);
         UpdateHUDs();
     }
 
@@ -143,17 +143,17 @@ public class ShopBlock : MonoBehaviour
     /// Level × step, e.g. level 3 with a step of 5 gives 15. First throws if no setting exists for
     /// the type.
     /// </summary>
-    float GetUpgradeValue(StatType upgradeType, ShipProps tank)
+    float GetUpgradeValue(StatType upgradeType, ShipProps ship)
     {
-        return GetUpgradeLevel(upgradeType, tank) * DataContainer.instance.playerData.upgradeData.upgradeSettings.First(x => x.upgradeType == upgradeType).nextValueStep;
+        return GetUpgradeLevel(upgradeType, ship) * DataContainer.instance.playerData.upgradeData.upgradeSettings.First(x => x.upgradeType == upgradeType).nextValueStep;
     }
 
-    int GetUpgradeLevel(StatType upgradeType, ShipProps tank)
+    int GetUpgradeLevel(StatType upgradeType, ShipProps ship)
     {
-        return tank.shipStats.First(x => x.statType == upgradeType).UpgradeProgress;
+        return ship.shipStats.First(x => x.statType == upgradeType).UpgradeProgress;
     }
 
-    ShipProps GetTankByName(string name)
+    ShipProps GetShipByName(string name)
     {
         // Both sides are trimmed, so surrounding spaces in names still match.
         return DataContainer.instance.playerData.shipData.ships.First(x => x.shipName.Trim() == name.Trim());

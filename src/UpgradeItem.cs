@@ -79,11 +79,11 @@ public class UpgradeItem : MonoBehaviour
         // The ship is looked up by name in the ship list rather than used through the
         // currentPlayerShip reference.
         ShipProps selectedShip = DataContainer.instance.playerData.shipData.ships.First(x => x.shipName == DataContainer.instance.playerData.currentPlayerShip.shipName);
-        float maxSpeed = 1500f;
+        float maxArmor = 1500f;
         //max dmg 230
         float maxDmg = 230;
-        //max gunpower 15
-        float maxGunPower = 15f;
+        //max speed 15
+        float maxSpeed = 15f;
         //max reload time 0,8
         //Also lower stats = high Upgrade progress.
         float maxReloadTime = 0.8f;
@@ -93,7 +93,7 @@ public class UpgradeItem : MonoBehaviour
             case StatType.armor:
                 Debug.Log(GetBaseStat(StatType.armor, selectedShip));
                 Debug.Log(GetUpgradeValue(StatType.armor, selectedShip));
-                slider.fillAmount = (GetBaseStat(StatType.armor, selectedShip) + GetUpgradeValue(StatType.armor, selectedShip)) / maxSpeed;
+                slider.fillAmount = (GetBaseStat(StatType.armor, selectedShip) + GetUpgradeValue(StatType.armor, selectedShip)) / maxArmor;
                 stepValue.text = "+" + GetUpgradeStep(type);
                 break;
             case StatType.damage:
@@ -101,7 +101,7 @@ public class UpgradeItem : MonoBehaviour
                 stepValue.text = "+" + GetUpgradeStep(type);
                 break;
             case StatType.speed:
-                slider.fillAmount = (GetBaseStat(StatType.speed, selectedShip) + GetUpgradeValue(StatType.speed, selectedShip)) / maxGunPower;
+                slider.fillAmount = (GetBaseStat(StatType.speed, selectedShip) + GetUpgradeValue(StatType.speed, selectedShip)) / maxSpeed;
                 stepValue.text = "+" + GetUpgradeStep(type);
                 break;
             case StatType.reloadTime:

@@ -15,7 +15,7 @@ public class countobject : MonoBehaviour
     public string Name2destroy;
     public Vector3 boxsize;
     public Vector3 height;
-    void StartC()
+    void DestroyNamedChildren()
     {
         if (oneshot)
         {
@@ -37,7 +37,7 @@ public class countobject : MonoBehaviour
             oneshot = false;
         }
     }
-    void StartB()
+    void AddBoxColliders()
     {
         if (boxadd)
         {
@@ -66,7 +66,7 @@ public class countobject : MonoBehaviour
 
     void Update()
     {
-        StartC();
-        StartB();
+        DestroyNamedChildren();
+        AddBoxColliders();
     }
 }
