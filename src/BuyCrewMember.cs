@@ -22,14 +22,14 @@ public class BuyCrewMember : MonoBehaviour
     public void Init(CrewData.ShipCrewMember.ShipCrewMemberType currentMemberType)
     {
         // The first two siblings are not rows, so sibling index 2 maps to setup[0].
-        int x = transform.GetSiblingIndex() - 2;
+        int setupIndex = transform.GetSiblingIndex() - 2;
         this.currentMemberType = currentMemberType;
 
         // First throws when the saved crew has no member of this type. Each setup needs at least
         // two bonuses, or indexing throws.
-        var tmp = DataContainer.instance.playerData.shipCrewData.shipCrewMembers.First(c => c.shipMemberType == currentMemberType);
-        var setUp = tmp.setup[x];
-        avatar.overrideSprite = tmp.setup[x].avatar;
+        var crewMember = DataContainer.instance.playerData.shipCrewData.shipCrewMembers.First(c => c.shipMemberType == currentMemberType);
+        var setUp = crewMember.setup[setupIndex];
+        avatar.overrideSprite = crewMember.setup[setupIndex].avatar;
 
         bonusText1.text = GetText(setUp.bonus[0]) + setUp.bonus[0].bonusValue;
 
@@ -64,9 +64,9 @@ public class BuyCrewMember : MonoBehaviour
         buyButton.gameObject.SetActive(false);
 
         setUp.Unlock = true;
-        var tmp = DataContainer.instance.playerData.shipCrewData.shipCrewMembers.First(c => c.shipMemberType == currentMemberType);
+        var crewMember = DataContainer.instance.playerData.shipCrewData.shipCrewMembers.First(c => c.shipMemberType == currentMemberType);
 
-        foreach (var item in tmp.setup)
+        foreach (var item in crewMember.setup)
         {
             item.Current = false;
         }

@@ -26,8 +26,8 @@ public class CrewMemberInfo : MonoBehaviour
     public void Init()
     {
         // First throws when the saved crew has no member of this type.
-        var tmp = DataContainer.instance.playerData.shipCrewData.shipCrewMembers.First(c => c.shipMemberType == shipMemberType);
-        var setup = tmp.setup.FirstOrDefault(x => x.Current);
+        var crewMember = DataContainer.instance.playerData.shipCrewData.shipCrewMembers.First(c => c.shipMemberType == shipMemberType);
+        var setup = crewMember.setup.FirstOrDefault(x => x.Current);
 
         // With no current setup, the avatar is hidden. The "+" is shown, or, when no plus image is
         // assigned, the card is faded, which needs a CanvasGroup.
